@@ -130,6 +130,7 @@ namespace ProRibbonTest
 			// Creating Elements
 			this.buttonTestButton = new RibbonLib.Controls.RibbonButton(ribbon: ribbon, commandId: 0x4);
 			this.tabTabDefault = new RibbonLib.Controls.RibbonTab(ribbon: ribbon, commandId: 0x3);
+			this.ContextMenuStrip = new RibbonContextMenuStrip(ribbon, 0x5);
 
 			return ribbon;
 

@@ -40,8 +40,14 @@ namespace RibbonLib
 			this.Load(XDocument.Load(path));
 		}
 
+		// Shows, at the screen point (x, y), the ContextMenu that the ContextMap of that command id names.
 		public void ShowContextPopup(uint contextPopupId, int x, int y)
 		{
+			var map = this.markup.Descendants(ns + "ContextMap").First(m => (uint)this.Command(m, "Id") == contextPopupId);
+			var popup = new ContextMenuStrip();
+			this.AddButtons(popup, this.markup.Descendants(ns + "ContextMenu")
+				.First(m => (string)m.Attribute("Name") == (string)map.Attribute("ContextMenu")));
+			popup.Show(x, y);
 		}
 
 		private void Load(XDocument markup)

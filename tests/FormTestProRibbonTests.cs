@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -40,6 +41,19 @@ namespace ProRibbonTest.Tests
 				var ribbon = form.Controls.OfType<Ribbon>().Single();
 				var button = Items(ribbon).Single(i => i.Text == "Test Button");
 				Assert.Equal(new[] { "Hello World" }, MessagesOf(button));
+			}
+		}
+
+		[Fact]
+		public void ContextMenuShowsTheRibbonPopupInItsPlace()
+		{
+			using (var form = new FormTestProRibbon()) {
+				form.Show();
+				form.ContextMenuStrip.Show(form, 10, 100);
+				Assert.False(form.ContextMenuStrip.Visible);
+				var popup = ((IEnumerable<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+					.Select(r => r.Target).OfType<ContextMenuStrip>().Single(s => s.Visible);
+				Assert.Equal(new[] { "Hello World" }, MessagesOf(Items(popup).Single(i => i.Text == "Test Button")));
 			}
 		}
 	}
